@@ -15,12 +15,12 @@ namespace LandeRen.Foundation.Common {
         /// Should be received and representative of where it was sent from a service instance.
         /// Maintain parity with AuditId
         /// </summary>
-        private String internalAuditId { get; set; }
+        public String internalAuditId { get; set; }
 
         /// <summary>
         /// Hierarchial log ID to preserve the sub-task hierarchy for log tracing.
         /// Should be received and representative of where it was sent from a service instance.
         /// </summary>
-        private String logId { get; set; }
+        public String logId { get; set; }
     }
 }

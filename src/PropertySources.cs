@@ -89,7 +89,7 @@ namespace LandeRen.Foundation.Common {
                                 if ( split[0].Trim( new char[] { ' ', '\t' } ).Equals( item ) ) {
                                     // Only leading whitespace is removed from the value; trailing
                                     // spaces are kept. A second line with the same key makes Add
-                                    // throw, which ends reading.
+                                    // throw, and the constructor throws a FormatException.
                                     props.Add( item, split[1].TrimStart( new char[] { ' ', '\t' } ) );
                                     break;
                                 }
@@ -98,7 +98,7 @@ namespace LandeRen.Foundation.Common {
                     }
                 }
             } catch ( Exception e ) {
-                new FormatException( "Malformed properties file." , e );
+                throw new FormatException( "Malformed properties file." , e );
             }
         }
 

@@ -133,7 +133,7 @@ namespace LandeRen.Foundation.Common
 			if ( additionalIds == null || additionalIds.Length == 0 ) {
 				// Every sub-id is checked before it is appended. A bad id throws after the earlier
 				// ids have already been added.
-				throw new ArgumentNullException( string.Format( "Expected additional ids, got:{0}", additionalIds ) );
+				throw new ArgumentNullException( string.Format( "Expected additional ids, got:{0}", (object) additionalIds ) );
 			}
 
 			foreach( string id in additionalIds ) {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 
 using LandeRen.Foundation.Web;
 
@@ -11,6 +12,11 @@ namespace LandeRen.Foundation.Common.Web {
     /// </summary>
     public class AllServiceTypes : IServiceType {
 
+        /// <summary> Registers the predefined TenantServiceType instances on the first use of this class. </summary>
+        static AllServiceTypes() {
+            RuntimeHelpers.RunClassConstructor( typeof( TenantServiceType ).TypeHandle );
+        }
+
         /// <summary> Protected Constructor for sub-classing 
         /// IMPORTANT! The sub classes must use this constructor to bring themselves into global service type collection!
         /// </summary>
@@ -19,8 +25,9 @@ namespace LandeRen.Foundation.Common.Web {
             // registered type without a name.
             this.AppName = applicationName;
 
-            // Registration happens in the constructor. A subclass's static instances appear only
-            // after that class's static fields have been initialized.
+            // Registration happens in the constructor. The predefined TenantServiceType instances
+            // are registered by the static constructor above; a caller's own subclass's static
+            // instances appear once that class's static fields have been initialized.
             knownTypes.Add( this );
         }
 

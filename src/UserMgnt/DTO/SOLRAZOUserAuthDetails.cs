@@ -76,8 +76,8 @@ namespace LandeRen.Foundation.Common.UserMgnt.DTO {
             hashCode = hashCode * -1521134295 + EqualityComparer<String>.Default.GetHashCode( this.applicationId );
             hashCode = hashCode * -1521134295 + EqualityComparer<String>.Default.GetHashCode( this.tenantId );
             hashCode = hashCode * -1521134295 + EqualityComparer<String>.Default.GetHashCode( this.username );
-            hashCode = hashCode * -1521134295 + EqualityComparer<List<string>>.Default.GetHashCode( this.permissions );
-            hashCode = hashCode * -1521134295 + EqualityComparer<List<string>>.Default.GetHashCode( this.groupNames );
+            hashCode = hashCode * -1521134295 + ( this.permissions == null ? 0 : this.permissions.Aggregate( 17, ( h, s ) => h * 31 + EqualityComparer<String>.Default.GetHashCode( s ) ) );
+            hashCode = hashCode * -1521134295 + ( this.groupNames == null ? 0 : this.groupNames.Aggregate( 17, ( h, s ) => h * 31 + EqualityComparer<String>.Default.GetHashCode( s ) ) );
             hashCode = hashCode * -1521134295 + EqualityComparer<String>.Default.GetHashCode( this.sessionId );
             return hashCode;
         }
