@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 namespace LandeRen.Foundation.Common {
@@ -33,7 +34,8 @@ namespace LandeRen.Foundation.Common {
 	public class DoubleParser: PropertyParser<double> {
 		override public Nullable<double> ReadValue(string value){
 			double result;
-			return (Double.TryParse(value,out result))? new Nullable<double>(result) : null;
+			// Settings use a dot as the decimal point, whatever the current culture.
+			return (Double.TryParse(value,NumberStyles.Float|NumberStyles.AllowThousands,CultureInfo.InvariantCulture,out result))? new Nullable<double>(result) : null;
 		}
 	}
 

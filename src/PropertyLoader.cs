@@ -57,10 +57,12 @@ namespace LandeRen.Foundation.Common {
 
         public String getProperty( String propertyName, String defaultValue ) {
             String retVal;
-            // The list is read here without taking the lock that guards registration.
-            foreach ( IPropertySource item in propertySources ) {
-                if ( item.TryGetProperty( propertyName, out retVal ) ) {
-                    return retVal;
+            // The list is read under the lock that guards registration.
+            lock ( propertySources ) {
+                foreach ( IPropertySource item in propertySources ) {
+                    if ( item.TryGetProperty( propertyName, out retVal ) ) {
+                        return retVal;
+                    }
                 }
             }
             // The default is returned only when no source reports the name. A found empty string

@@ -124,19 +124,16 @@ namespace LandeRen.Foundation.Common {
             //
             // 2. Take each of those values, digest them, and combine them into a single buffer
             //
-            bool savedIsLittleEndian = BitConverter.IsLittleEndian;
-
-            // Force little-endian byte order while computing the hashes, then restore it.
-            typeof( BitConverter ).GetField( "IsLittleEndian" ).SetValue( null, true );
             List<byte[]> chunks = new List<byte[]>();
             for ( int i = 0; i < operand.Length; i++ ) {
                 // Each int becomes its own 32-byte digest, so the output is 32 * size bytes. For
-                // size 2, that is 64 bytes, or 88 Base64 characters.
-                byte[] hash = digest.ComputeHash( BitConverter.GetBytes( operand[i] ) );
+                // size 2, that is 64 bytes, or 88 Base64 characters. The int is hashed in
+                // little-endian byte order on any machine.
+                byte[] bytes = BitConverter.GetBytes( operand[i] );
+                if ( !BitConverter.IsLittleEndian ) Array.Reverse( bytes );
+                byte[] hash = digest.ComputeHash( bytes );
                 chunks.Add( hash );
             }
-            // Restores the value that was saved before hashing.
-            typeof( BitConverter ).GetField( "IsLittleEndian" ).SetValue( null, savedIsLittleEndian );
 
             // 3. return Base64 of the combined digests
             return Convert.ToBase64String( chunks.SelectMany( ( a ) => a ).ToArray() );

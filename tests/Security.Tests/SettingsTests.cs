@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using LandeRen.Foundation.Common;
 using Xunit;
@@ -26,6 +27,14 @@ namespace LandeRen.Foundation.Common.Tests {
             Assert.True( loader.GetProperty<BooleanParser, bool>( "debug", false ) );
             Assert.Equal( 0.5, loader.GetProperty<DoubleParser, double>( "ratio" ) );
             Assert.Equal( Mode.Fast, loader.GetProperty<EnumParser<Mode>, Mode>( "mode" ) );
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo( "de-DE" );
+            try {
+                Assert.Equal( 0.5, loader.GetProperty<DoubleParser, double>( "ratio" ) );
+            } finally {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
