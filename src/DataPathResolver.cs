@@ -15,7 +15,7 @@ namespace LandeRen.Foundation.Common {
         public static string VariableDataPath {
             get { 
                 return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                                   CompnayInformation.COMPANY_NAME.Replace(" ", "")); 
+                                   CompanyInformation.COMPANY_NAME.Replace(" ", "")); 
             }
         }
     }
