@@ -106,7 +106,6 @@ namespace LandeRen.Foundation.Common {
         /// Return true if named property exist in current properties file.
         /// </summary>
         public bool TryGetProperty( String propertyName , out String propertyValue ) {
-            propertyValue = null;
             // Keys are matched by exact, case-sensitive comparison.
             return props.TryGetValue( propertyName, out propertyValue );
         }

@@ -138,7 +138,7 @@ namespace LandeRen.Foundation.Common
 
 			foreach( string id in additionalIds ) {
 				// Check state & param validity
-				if ( id == null || string.IsNullOrEmpty( id ) ) {
+				if ( string.IsNullOrEmpty( id ) ) {
 					throw new ArgumentNullException( "Sub-ID cannot be NULL." );
 				}
 
@@ -149,9 +149,8 @@ namespace LandeRen.Foundation.Common
 				}
 
 				// Construct new ID.
-				string orgLogId = LogId;
 				// For example, LogId "req" followed by ExpandLogId("a", "b") gives "req:a:b".
-				LogId = string.Format( "{0}{1}{2}", orgLogId, LOG_ID_SEPARATOR, id );
+				LogId = string.Format( "{0}{1}{2}", LogId, LOG_ID_SEPARATOR, id );
 			} // for-each
 		} // method
 

@@ -48,7 +48,7 @@ namespace LandeRen.Foundation.Common {
             byte[] ivSource = digest.ComputeHash( initializationVector );
             this.initializationVector = new int[ivSource.Length];
             for ( int i = 0; i < ivSource.Length; i++ ) {
-                this.initializationVector[i] = Convert.ToInt32( ivSource[i] );
+                this.initializationVector[i] = ivSource[i];
             }
         }
 
@@ -131,8 +131,7 @@ namespace LandeRen.Foundation.Common {
                 // little-endian byte order on any machine.
                 byte[] bytes = BitConverter.GetBytes( operand[i] );
                 if ( !BitConverter.IsLittleEndian ) Array.Reverse( bytes );
-                byte[] hash = digest.ComputeHash( bytes );
-                chunks.Add( hash );
+                chunks.Add( digest.ComputeHash( bytes ) );
             }
 
             // 3. return Base64 of the combined digests
