@@ -16,7 +16,7 @@ namespace LandeRen.Foundation.Common {
             where ParserType : PropertyParser<ValueType>, new()
             where ValueType : struct;
         void RegisterPropertySource( IPropertySource newSource );        
-        void UnregisterPropertySource( IPropertySource newSource );
+        void UnregisterPropertySource( IPropertySource oldSource );
     }
 
     public class PropertyLoader : IPropertyLoader {

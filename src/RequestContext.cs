@@ -37,7 +37,7 @@ namespace LandeRen.Foundation.Common
         public string TenantId { get; set; }
 
         /// <summary>
-        /// ServiceTypeId is ServiceType.AppTypeName (i.e. "UMS")
+        /// ServiceId is IServiceType.AppName (i.e. "UMS")
         /// </summary>
         public string ServiceId { get; set; }
 
